@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class conexao{
+
+    public class Conexao{
+    }   
+}
