@@ -11,7 +11,7 @@ using Xunit;
 
 // Cada teste é uma partida: o jogo arrancado como o exemplo o arranca, com PlayerPrefs e testes.txt novos, e o
 // servidor (stubs/Servidor) no mesmo processo, numa porta livre, para onde a definição de proxy leva os pedidos.
-public abstract class Partida
+public abstract class Partida : IDisposable
 {
     static readonly WebApplication servidor = IniciarServidor();
     static int jogadores;
@@ -36,6 +36,8 @@ public abstract class Partida
         Program.Arrancar();
     }
 
+    public void Dispose() => Directory.Delete(Application.persistentDataPath, true);
+
     protected void Fazer(params string[] comandos)
     {
         foreach (var comando in comandos) Program.Executar(comando);
@@ -55,7 +57,7 @@ public abstract class Partida
     protected static bool Visivel(string objecto) => GameObject.Find(objecto) != null;
     protected static ControladorDoJogo Jogo => GameObject.Find("GameManager").GetComponent<ControladorDoJogo>();
 
-    protected static string NovoJogador() => "jogador" + ++jogadores + DateTime.Now.Ticks % 100000;
+    protected static string NovoJogador() => "jogador" + ++jogadores;
 
     protected void Registar(string username, string escola = "#1", string senha = "segredo1", string confirmacao = "segredo1", string email = null, string nome = null)
     {
