@@ -40,8 +40,8 @@ public static class Program
             Motor.Mostrar("? objecto desconhecido: " + linha);
         else if (partes[0] == "type")
             Escrever(objecto, partes.ElementAtOrDefault(2) ?? "");
-        else if (partes[0] == "click" && partes.Length == 3)
-            Clicar(objecto, partes[2].Split(' ')[0], partes[2].Split(' ').ElementAtOrDefault(1));
+        else if (partes[0] == "click" && partes.Length == 3 && partes[2].Split(' ') is var metodo)
+            Clicar(objecto, metodo[0], metodo.ElementAtOrDefault(1));
         else
             Motor.Mostrar("? comando desconhecido: " + linha);
         Motor.Correr();

@@ -39,8 +39,10 @@ public class JogoTestes : Partida
         Desistir();
         EscolherTema();
         Desistir();
+        Ecra();
         Fazer("click GameManager clickEscolherTema");
         Assert.True(Visivel("semTestes"));
+        Assert.DoesNotContain("panTema", Ecra());
         EscolherTema();
         Assert.Equal((1, 0), (Motor.cenaActual, PlayerPrefs.GetInt("testes")));
     }

@@ -29,20 +29,6 @@ public class MenuTestes : Partida
     }
 
     [Fact]
-    public void SemTestesOTemaAbreODialogo()
-    {
-        Entrar();
-        EscolherTema();
-        Desistir();
-        EscolherTema();
-        Desistir();
-        Ecra();
-        Fazer("click GameManager clickEscolherTema");
-        Assert.True(Visivel("semTestes"));
-        Assert.DoesNotContain("panTema", Ecra());
-    }
-
-    [Fact]
     public void TemaEDificuldadeComecamOTeste()
     {
         Entrar();

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop and renderer: the scenes in build order, frames on a virtual clock
-// (Awake, Start, FixedUpdate, Update, coroutines; a scene loads at the end of the frame), and the screen
+// (Awake, Start, FixedUpdate, Update, coroutines; a scene loads at the end of the frame and wakes in the next), and the screen
 // as one line on standard output each time something a player would see changes.
 using System;
 using System.Collections;
@@ -118,7 +118,6 @@ namespace UnityEngine
             construindo = true;
             try { cenas[indice].construir(); }
             finally { construindo = false; }
-            foreach (var c in Ativos().SelectMany(g => g.componentes.OfType<MonoBehaviour>())) { c.desperto = true; Chamar(c, "Awake"); }
         }
 
         internal static Coroutine Iniciar(MonoBehaviour dono, IEnumerator corpo)
