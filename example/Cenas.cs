@@ -127,7 +127,7 @@ public static class Cenas
         botoes.caixaDialogoTestes = inicio.caixaDialogoTestes = Dialogo("semTestes").gameObject;
 
         loja.animadorPaineis = Com<Animator>("paineisLoja");
-        loja.animadorCreator = Com<Animator>("Criador");
+        loja.animadorCreator = Obj("Criador", null, false).AddComponent<Animator>();
         loja.loading = Obj("loadingLoja", null, false);
         var umBotao = Dialogo("caixaComUmBotao");
         loja.caixaComUmBotao = umBotao.gameObject;

@@ -152,7 +152,7 @@ public class ControladorDoJogo : MonoBehaviour
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionada.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionada.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionada.RemoveAt(indice);
-                    }else if (questoesEscolhidasComDificuldadeSelecionada.Count == 0){
+                    }else if (questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.Count > 0){
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.RemoveAt(indice);
@@ -191,7 +191,7 @@ public class ControladorDoJogo : MonoBehaviour
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.RemoveAt(indice);
-                    }else if (questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.Count == 0) { 
+                    }else if (questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.Count > 0) { 
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.RemoveAt(indice);

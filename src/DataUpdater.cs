@@ -40,7 +40,7 @@ public class DataUpdater : MonoBehaviour
 
         print(dados.text);
 
-        if(int.Parse(dados.text) == 0){
+        if(!int.TryParse(dados.text, out int resultado) || resultado == 0){
             print("erro");
 
 

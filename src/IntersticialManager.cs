@@ -62,8 +62,6 @@ public class IntersticialManager : MonoBehaviour
 
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        requestIntersticial();
-
         if (intersticialAD.IsLoaded())
         {
 

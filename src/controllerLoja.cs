@@ -210,10 +210,10 @@ public class controllerLoja : MonoBehaviour
         WWW dados = new WWW(dataWriter.urlVerifPromotor);//despara a baixa dos dados
         yield return dados; //Going to the server for response
         print(dados.text);
-        int resultado = int.Parse(dados.text);//resultado que vem dados do servidor
+        int.TryParse(dados.text, out int resultado);//resultado que vem dados do servidor
         if (resultado == 1)
         {
-            GameObject.Find("Criador").SetActive(true);
+            animadorCreator.gameObject.SetActive(true);
             animadorCreator.SetInteger("state", 1);
         }
         else

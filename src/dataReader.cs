@@ -33,7 +33,7 @@ public class dataReader : MonoBehaviour
         print(dados.text);
         
 
-        int resultado = int.Parse(dados.text);
+        int.TryParse(dados.text, out int resultado);
 
         if (resultado == 1)
         {

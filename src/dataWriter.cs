@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class dataWriter : MonoBehaviour
 {
-    public static string host = "http://app-server.example/app/";
+    public static string host = "https://app-server.example/app/";
     public static string urlSelect = host + "sqlSelect.php";
     public static string urlInsert = host + "sqlInsert.php";
     public static string urlVerifPromotor = host + "sqlVerificarPromotor.php";
@@ -123,7 +123,7 @@ public class dataWriter : MonoBehaviour
 
         yield return dados;
 
-        int retorno = int.Parse(dados.text);
+        int.TryParse(dados.text, out int retorno);
 
 
         if (retorno == 1)
@@ -266,9 +266,13 @@ public class dataWriter : MonoBehaviour
         yield return dados;
         print(dados.text);
 
-        id = int.Parse(dados.text);
-
-        cadastrar();
+        if (int.TryParse(dados.text, out id))
+            cadastrar();
+        else
+        {
+            btnCadastrar.GetComponent<erroNoCadastro>().clickShow("Falha ao cadastrar");
+            loadingScreen.SetActive(false);
+        }
     }
 
     // Use this for initialization

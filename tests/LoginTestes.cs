@@ -70,6 +70,15 @@ public class LoginTestes : Partida
         Fazer("click GameManager verificarLogin");
         Assert.Equal("Sem Internet", Texto("erroLoginTitulo"));
         Assert.False(Visivel("loading"));
+
+        // Com rede mas sem resposta do servidor.
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        var servidor = System.Environment.GetEnvironmentVariable("SERVIDOR");
+        System.Environment.SetEnvironmentVariable("SERVIDOR", "http://127.0.0.1:1");
+        try { Fazer("type username jogador", "type senha segredo1", "click GameManager verificarLogin"); }
+        finally { System.Environment.SetEnvironmentVariable("SERVIDOR", servidor); }
+        Assert.Equal("Iniciar Sessão", Texto("erroLoginTitulo"));
+        Assert.False(Visivel("loading"));
     }
 
     [Fact]

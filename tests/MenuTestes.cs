@@ -39,6 +39,11 @@ public class MenuTestes : Partida
         EscolherTema("Regras de Circulação", 3);
         Assert.Equal(2, Motor.cenaActual);
         Assert.Equal(("Regras de Circulação", 3, "Random"), (PlayerPrefs.GetString("tema"), PlayerPrefs.GetInt("dificuldade"), PlayerPrefs.GetString("ModoDeJogo")));
+
+        // Um tema com menos de 25 questões dá um teste com as que tem.
+        Desistir();
+        EscolherTema("Estacionamento", 2);
+        Assert.Equal(3, Jogo.nrDeQuestoes);
     }
 
     [Fact]

@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Cada teste é uma partida: o jogo arrancado como o exemplo o arranca, com PlayerPrefs e testes.txt novos, e o
-// servidor (stubs/Servidor) no mesmo processo, numa porta livre, para onde a definição de proxy leva os pedidos.
+// servidor (stubs/Servidor) no mesmo processo, numa porta livre, para onde a definição SERVIDOR leva os pedidos.
 public abstract class Partida : IDisposable
 {
     static readonly WebApplication servidor = IniciarServidor();
@@ -21,7 +21,7 @@ public abstract class Partida : IDisposable
     {
         var app = Servidor.Criar(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=None" });
         app.Start();
-        Environment.SetEnvironmentVariable("http_proxy", app.Urls.First());
+        Environment.SetEnvironmentVariable("SERVIDOR", app.Urls.First());
         return app;
     }
 

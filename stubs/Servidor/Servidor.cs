@@ -95,7 +95,7 @@ public static class Servidor
         });
         Rota("sqlVerificarPromotor.php", f => e.promotores.Count > 0 ? "1" : "0");
         Rota("sqlValidarPromotor.php", f => e.promotores.Contains(f["codigoPromotor"]) ? "1" + f["codigoPromotor"] : "0");
-        Rota("noticias.php", f => string.Concat(e.noticias.Select(n => "http://app-server.example/app/imagens/" + n.imagem + "|" + n.texto + "*")));
+        Rota("noticias.php", f => string.Concat(e.noticias.Select(n => "https://app-server.example/app/imagens/" + n.imagem + "|" + n.texto + "*")));
         Rota("appVersion.php", f =>
         {
             var minha = Version.Parse(f["MyVersion"]);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's WWW and WWWForm: a real HTTP request through .NET's HttpClient (GET, or a url-encoded
-// POST with a form), made when the WWW is created. The standard proxy setting (http_proxy) applies.
+// POST with a form), made when the WWW is created. Where the SERVIDOR setting names a server (http://host:port),
+// the request goes there instead, with the URL's own path: so the game keeps its URLs and reaches the stand-in.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -29,6 +30,8 @@ namespace UnityEngine
         {
             try
             {
+                var servidor = Environment.GetEnvironmentVariable("SERVIDOR");
+                if (!string.IsNullOrEmpty(servidor)) url = new Uri(new Uri(servidor), new Uri(url).PathAndQuery).ToString();
                 var resposta = form == null
                     ? cliente.GetAsync(url).Result
                     : cliente.PostAsync(url, new FormUrlEncodedContent(form.campos)).Result;
