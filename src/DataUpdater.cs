@@ -40,7 +40,8 @@ public class DataUpdater : MonoBehaviour
 
         print(dados.text);
 
-        if(!int.TryParse(dados.text, out int resultado) || resultado == 0){
+        int.TryParse(dados.text, out int resultado);
+        if(resultado == 0){
             print("erro");
 
 
