@@ -139,10 +139,10 @@ public class ControladorDoJogo : MonoBehaviour
                         dificuldadeComMenos = 2;
                         break;
                 }
-                List<Questao> questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos = new List<Questao>();
+                List<Questao> questoesEscolhidasComDificuldadeComMenos = new List<Questao>();
                 foreach (var q in questoesEscolhidas)
                     if (q.dificuldade == dificuldadeComMenos)
-                        questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.Add(q);
+                        questoesEscolhidasComDificuldadeComMenos.Add(q);
 
 
                 for (int i = 0; i < 25; i++)
@@ -152,10 +152,10 @@ public class ControladorDoJogo : MonoBehaviour
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionada.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionada.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionada.RemoveAt(indice);
-                    }else if (questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.Count > 0){
-                        indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.Count);
-                        questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.ElementAt(indice));
-                        questoesEscolhidasComDificuldadeSelecionadaSemFinalMenos.RemoveAt(indice);
+                    }else if (questoesEscolhidasComDificuldadeComMenos.Count > 0){
+                        indice = Random.Range(0, questoesEscolhidasComDificuldadeComMenos.Count);
+                        questoesSelecionadas.Add(questoesEscolhidasComDificuldadeComMenos.ElementAt(indice));
+                        questoesEscolhidasComDificuldadeComMenos.RemoveAt(indice);
                     }
                 }
             }//tema selecionado e nivel de dificuldade selecionado
@@ -179,10 +179,10 @@ public class ControladorDoJogo : MonoBehaviour
                         break;
                 }
 
-                List<Questao> questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados = new List<Questao>();
+                List<Questao> questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados = new List<Questao>();
                 foreach (var q in questoesEscolhidas)
                     if (q.tema.Equals(tema) && q.dificuldade == dificuldadeComMenos)
-                        questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.Add(q);
+                        questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados.Add(q);
 
                 for (int i = 0; i < 25; i++)
                 {
@@ -191,10 +191,10 @@ public class ControladorDoJogo : MonoBehaviour
                         indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.Count);
                         questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.ElementAt(indice));
                         questoesEscolhidasComDificuldadeSelecionadaSemTemasNaoSelecionados.RemoveAt(indice);
-                    }else if (questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.Count > 0) { 
-                        indice = Random.Range(0, questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.Count);
-                        questoesSelecionadas.Add(questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.ElementAt(indice));
-                        questoesEscolhidasComDificuldadeSelecionadaSemFinalMenosSemTemasNaoSelecionados.RemoveAt(indice);
+                    }else if (questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados.Count > 0) { 
+                        indice = Random.Range(0, questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados.Count);
+                        questoesSelecionadas.Add(questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados.ElementAt(indice));
+                        questoesEscolhidasComDificuldadeComMenosSemTemasNaoSelecionados.RemoveAt(indice);
                     }
                 }
             }

@@ -45,15 +45,15 @@ public class ControllerNoticias : MonoBehaviour
 
                 if (!noticia.Equals(string.Empty))
                 {
-                    GameObject newChat = Instantiate(prefab) as GameObject;
-                    newChat.transform.SetParent(parent.GetComponent<Transform>());
-                    newChat.GetComponent<RectTransform>().localScale = Vector3.one;
-                    newChat.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                    GameObject novaNoticia = Instantiate(prefab) as GameObject;
+                    novaNoticia.transform.SetParent(parent.GetComponent<Transform>());
+                    novaNoticia.GetComponent<RectTransform>().localScale = Vector3.one;
+                    novaNoticia.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                    newChat.GetComponent<ModelNoticia>().texto.text = noticia.Split('|')[1];
+                    novaNoticia.GetComponent<ModelNoticia>().texto.text = noticia.Split('|')[1];
 
 
-                    StartCoroutine( baixarImagem(noticia.Split('|')[0], newChat.GetComponent<ModelNoticia>().imagem, newChat.GetComponent<ModelNoticia>().content, newChat.GetComponent<ModelNoticia>().texto));
+                    StartCoroutine( baixarImagem(noticia.Split('|')[0], novaNoticia.GetComponent<ModelNoticia>().imagem, novaNoticia.GetComponent<ModelNoticia>().content, novaNoticia.GetComponent<ModelNoticia>().texto));
                 }
             }
 
@@ -83,9 +83,9 @@ public class ControllerNoticias : MonoBehaviour
 
             loading.SetActive(true);
 
-            foreach (Transform chat in parent.GetComponentInChildren<Transform>())
+            foreach (Transform noticia in parent.GetComponentInChildren<Transform>())
             {
-                Destroy(chat.gameObject);
+                Destroy(noticia.gameObject);
             }
 
             StartCoroutine(baixarNoticias());

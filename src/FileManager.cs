@@ -34,8 +34,8 @@ public class FileManager : MonoBehaviour
         if (ReadAllLines().Length == 0)
             return 1;
 
-        string idTestePorApagar = ReadAllLines()[ReadAllLines().Length - 1].Split('+')[0];
-        int id = int.Parse(idTestePorApagar.Substring(idTestePorApagar.IndexOf(':') + 1));
+        string idUltimoTeste = ReadAllLines()[ReadAllLines().Length - 1].Split('+')[0];
+        int id = int.Parse(idUltimoTeste.Substring(idUltimoTeste.IndexOf(':') + 1));
 
         id = id + 1;
 

@@ -23,14 +23,14 @@ public class TestesManager : MonoBehaviour
         {
             string[] dados = linha.Substring(0, linha.IndexOf('|')).Split('+');
 
-            GameObject newTeste = Instantiate(prefab) as GameObject;
-            newTeste.transform.SetParent(parent.GetComponent<Transform>());
-            newTeste.GetComponent<RectTransform>().localScale = Vector3.one;
-            newTeste.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+            GameObject novoTeste = Instantiate(prefab) as GameObject;
+            novoTeste.transform.SetParent(parent.GetComponent<Transform>());
+            novoTeste.GetComponent<RectTransform>().localScale = Vector3.one;
+            novoTeste.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-            newTeste.GetComponent<ModelTesteSalvo>().id = int.Parse(dados[0].Substring(dados[0].IndexOf(':') + 1));
-            newTeste.GetComponent<ModelTesteSalvo>().questoes = linha.Substring(linha.IndexOf('|') + 1);
-            newTeste.GetComponent<ModelTesteSalvo>().texto.text = dados[1].Substring(dados[1].IndexOf(':') + 1);
+            novoTeste.GetComponent<ModelTesteSalvo>().id = int.Parse(dados[0].Substring(dados[0].IndexOf(':') + 1));
+            novoTeste.GetComponent<ModelTesteSalvo>().questoes = linha.Substring(linha.IndexOf('|') + 1);
+            novoTeste.GetComponent<ModelTesteSalvo>().texto.text = dados[1].Substring(dados[1].IndexOf(':') + 1);
         }
     }
 }

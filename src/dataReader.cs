@@ -170,12 +170,12 @@ public class dataReader : MonoBehaviour
         {
             if (!escola.Equals(string.Empty))
             {
-                GameObject newChat = Instantiate(itemPrefab) as GameObject;
-                newChat.transform.SetParent(parent.GetComponent<Transform>());
-                newChat.GetComponent<RectTransform>().localScale = Vector3.one;
-                newChat.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+                GameObject novaEscola = Instantiate(itemPrefab) as GameObject;
+                novaEscola.transform.SetParent(parent.GetComponent<Transform>());
+                novaEscola.GetComponent<RectTransform>().localScale = Vector3.one;
+                novaEscola.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                newChat.GetComponent<escolaItem>().texto.text = escola;
+                novaEscola.GetComponent<escolaItem>().texto.text = escola;
 
             }
         }
