@@ -39,14 +39,10 @@ public class CallDialogueBox : MonoBehaviour
     }
 
     public void SobreDesenvolvedor(){
-        string tit = "Sobre Desenvolvedor";
-        string tex = "Sendo a CalvoDor uma empresa composta por jovem que já passaram pela escola de condução, notamos que sentimos várias dificuldades em comum no decorrer do curso. E daí surgiu a ideia de criar um aplicativo em que os estudantes pudessem estudar o código de estrada resolvendo testes com questões relacionadas ao tema que eu desejarem aprender. E foi assim que surgiu este jogo.\n\nEste Quiz está em fase de desenvolvimento então não deixe de dar sua opinião e sua crítica no Play Store.\n\nVocê pode nos ajudar classificando o aplicativo na Play Store e partilhando com família, amigos e colegas.";
-        Show1(tit, tex);
+        Show1("Sobre Desenvolvedor", "Sendo a CalvoDor uma empresa composta por jovem que já passaram pela escola de condução, notamos que sentimos várias dificuldades em comum no decorrer do curso. E daí surgiu a ideia de criar um aplicativo em que os estudantes pudessem estudar o código de estrada resolvendo testes com questões relacionadas ao tema que eu desejarem aprender. E foi assim que surgiu este jogo.\n\nEste Quiz está em fase de desenvolvimento então não deixe de dar sua opinião e sua crítica no Play Store.\n\nVocê pode nos ajudar classificando o aplicativo na Play Store e partilhando com família, amigos e colegas.");
     }
 
     public void Contato(){
-        string tit = "Contate-nos";
-        string tex = "Linha de Apoio Ao Usuário:\r\n+258800000000\r\nE-mail: suporte@quiz.example\r\n \r\n";
-        Show1(tit, tex);
+        Show1("Contate-nos", "Linha de Apoio Ao Usuário:\r\n+258800000000\r\nE-mail: suporte@quiz.example\r\n \r\n");
     }
 }

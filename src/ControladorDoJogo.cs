@@ -84,7 +84,7 @@ public class ControladorDoJogo : MonoBehaviour
         tema = PlayerPrefs.GetString("tema");
         List<Questao> questoesSelecionadas = new List<Questao>();
 
-        List<Questao> questoesEscolhidas = (questoes.ToList());
+        List<Questao> questoesEscolhidas = questoes.ToList();
         List<Questao> questoesEscolhidasSemTemasNaoSelecionados = new List<Questao>();
 
         List<Questao> questoesEscolhidasComDificuldadeSelecionada = new List<Questao>();

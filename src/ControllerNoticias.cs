@@ -45,7 +45,7 @@ public class ControllerNoticias : MonoBehaviour
 
                 if (!noticia.Equals(string.Empty))
                 {
-                    GameObject novaNoticia = Instantiate(prefab) as GameObject;
+                    GameObject novaNoticia = Instantiate(prefab);
                     novaNoticia.transform.SetParent(parent.GetComponent<Transform>());
                     novaNoticia.GetComponent<RectTransform>().localScale = Vector3.one;
                     novaNoticia.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);

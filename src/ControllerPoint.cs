@@ -19,7 +19,7 @@ public class ControllerPoint : MonoBehaviour
     {
         teste.text = PlayerPrefs.GetInt("testes").ToString();
         cs.text = PlayerPrefs.GetInt("cs").ToString();
-        username.text = "@" + PlayerPrefs.GetString("username").ToString();
+        username.text = "@" + PlayerPrefs.GetString("username");
     }
 
 }

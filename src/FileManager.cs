@@ -44,9 +44,7 @@ public class FileManager : MonoBehaviour
 
     public static string[] ReadAllLines()
     {
-        string[] lines = File.ReadAllLines(filePath);
-
-        return lines;
+        return File.ReadAllLines(filePath);
     }
 
     //Write data to the path, this adds a line to the .txt
@@ -117,9 +115,7 @@ public class FileManager : MonoBehaviour
 
     public string DadosDoTeste()
     {
-        string dadosDoTeste = "id:" + LastTestID() + "+" + "nome:" + nomeDoTeste.text + "+" + "tema:" + PlayerPrefs.GetString("tema") + "+" + "dificuldade:" + PlayerPrefs.GetInt("dificuldade") + "+" + "data:" + System.DateTime.Now + "|";
-
-        return dadosDoTeste;
+        return "id:" + LastTestID() + "+" + "nome:" + nomeDoTeste.text + "+" + "tema:" + PlayerPrefs.GetString("tema") + "+" + "dificuldade:" + PlayerPrefs.GetInt("dificuldade") + "+" + "data:" + System.DateTime.Now + "|";
     }
 
 }

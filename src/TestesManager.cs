@@ -23,7 +23,7 @@ public class TestesManager : MonoBehaviour
         {
             string[] dados = linha.Substring(0, linha.IndexOf('|')).Split('+');
 
-            GameObject novoTeste = Instantiate(prefab) as GameObject;
+            GameObject novoTeste = Instantiate(prefab);
             novoTeste.transform.SetParent(parent.GetComponent<Transform>());
             novoTeste.GetComponent<RectTransform>().localScale = Vector3.one;
             novoTeste.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);

@@ -170,7 +170,7 @@ public class dataReader : MonoBehaviour
         {
             if (!escola.Equals(string.Empty))
             {
-                GameObject novaEscola = Instantiate(itemPrefab) as GameObject;
+                GameObject novaEscola = Instantiate(itemPrefab);
                 novaEscola.transform.SetParent(parent.GetComponent<Transform>());
                 novaEscola.GetComponent<RectTransform>().localScale = Vector3.one;
                 novaEscola.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);

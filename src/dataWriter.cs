@@ -110,8 +110,8 @@ public class dataWriter : MonoBehaviour
         form.AddField("nrTestes", nrTestes);
         form.AddField("cs", cs);
 
-        print(("user=" + username.text + " nome=" + nome.text + " cell=" + cell.text + " escola=" + escola.text +  " email=" + email.text
-                      + " id=" + id + " testes=" + nrTestes + " cs=" + cs + " estado=" + estado + " data:" + dataAtual.ToString()));
+        print("user=" + username.text + " nome=" + nome.text + " cell=" + cell.text + " escola=" + escola.text +  " email=" + email.text
+                      + " id=" + id + " testes=" + nrTestes + " cs=" + cs + " estado=" + estado + " data:" + dataAtual.ToString());
 
 
         StartCoroutine(baixar(urlInsert,form));
